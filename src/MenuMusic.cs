@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class MenuMusic : MonoBehaviour {
+	public GameObject menuMusic;
+
+	void Start () {
+		if (menuMusic) {
+			Destroy (menuMusic);
+		}
+	}
+}
