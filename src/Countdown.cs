@@ -13,7 +13,7 @@ public class Countdown : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		currentTime = Time.time;
+		currentTime = Time.timeSinceLevelLoad;
 		if(currentTime >= 1f){
 			gui_texture.texture = images[1];
 		}
