@@ -31,9 +31,10 @@ void Load ()
 		new GameObject("Page").AddComponent<returntomenu>();
 		break;
 	case "Level1":
-		new GameObject("Player") { tag = "Player" }.transform.position = new Vector3(-2.5f, 0, 0);
+		GameObject player = new GameObject("Player") { tag = "Player" };
+		player.transform.position = new Vector3(-2.5f, 0, 0);
 		new GameObject("Main Camera") { tag = "MainCamera" }.transform.position = new Vector3(0, 3, -6);
-		GameObject.FindGameObjectWithTag("Player").AddComponent<Runner_Mobile_Swipe>(r => r.MoblileControls = !desktop);
+		player.AddComponent<Runner_Mobile_Swipe>(r => r.MoblileControls = !desktop);
 		countdown = new GameObject("Countdown").AddComponent<GUITexture>();
 		countdown.gameObject.AddComponent<Countdown>(c => c.images = new[] { "3", "2", "1" }.Select(n => new Texture { name = n }).ToArray());
 		new GameObject("Killing Floor") { tag = "KillingFloor" }.transform.position = new Vector3(0, -10, 0);
