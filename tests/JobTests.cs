@@ -153,22 +153,21 @@ public class JobTests {
 		Wait(0.5f);
 		Assert.Equal(2.5f, player.transform.position.x);
 		Assert.Equal(0, player.transform.eulerAngles.y);
-		foreach (string key in new[] { "a", "left", "left" }) {
+		foreach (var (key, x) in new[] { ("a", -2.5f), ("left", -7.5f), ("a", -7.5f) }) {
 			Press(key);
 			Wait(0.5f);
+			Assert.Equal(x, player.transform.position.x);
 		}
-		Assert.Equal(-7.5f, player.transform.position.x);
 		Press("right");
 		Wait(0.5f);
 		Assert.Equal(-2.5f, player.transform.position.x);
 
 		float top = 0;
-		foreach (string key in new[] { "w", "space" }) {
-			Press(key);
-			for (int i = 0; i < 15; i++) {
-				Engine.Frame(Step);
-				top = Math.Max(top, player.transform.position.y);
-			}
+		Press("w");
+		Assert.True(player.transform.position.y > 0);
+		for (int i = 0; i < 30; i++) {
+			Engine.Frame(Step, i == 15 ? new[] { "space" } : null);
+			top = Math.Max(top, player.transform.position.y);
 		}
 		Assert.InRange(top, 9, 10);
 		Wait(1f);
@@ -187,14 +186,14 @@ public class JobTests {
 		Touch(TouchPhase.Ended, 200, 150);
 		Wait(0.5f);
 		Assert.Equal(-2.5f, player.transform.position.x);
-		for (int drag = 0; drag < 2; drag++) {
+		foreach (float x in new[] { 2.5f, 7.5f }) {
 			Touch(TouchPhase.Began, 100, 100);
 			Touch(TouchPhase.Moved, 250, 110);
 			Touch(TouchPhase.Moved, 900, 110);
 			Wait(0.5f);
 			Touch(TouchPhase.Ended, 900, 110);
+			Assert.Equal(x, player.transform.position.x);
 		}
-		Assert.Equal(7.5f, player.transform.position.x);
 		Touch(TouchPhase.Began, 100, 100);
 		Touch(TouchPhase.Moved, 100, 200);
 		Assert.True(player.transform.position.y > 0);
