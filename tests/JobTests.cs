@@ -24,19 +24,14 @@ public class JobTests {
 	[Fact]
 	public void MenuButtonsLoadTheirLevelsAndQuit ()
 	{
-		new GameObject("Menu").AddComponent<scenesswitch>();
-		Click(500, 300);
-		Assert.Equal("Level1", Application.loadedLevelName);
-		foreach (var (y, level) in new[] { (450, "HowtoPlay"), (550, "Credits") }) {
+		// Quit, the last, loads nothing.
+		foreach (var (y, level) in new[] { (300, "Level1"), (450, "HowtoPlay"), (550, "Credits"), (650, "gameMenu") }) {
 			Application.LoadLevel("gameMenu");
 			new GameObject("Menu").AddComponent<scenesswitch>();
+			Assert.True(Application.isPlaying);
 			Click(500, y);
 			Assert.Equal(level, Application.loadedLevelName);
 		}
-		Application.LoadLevel("gameMenu");
-		new GameObject("Menu").AddComponent<scenesswitch>();
-		Click(500, 650);
-		Assert.Equal("gameMenu", Application.loadedLevelName);
 		Assert.False(Application.isPlaying);
 		Application.isPlaying = true;
 	}
