@@ -19,8 +19,8 @@ public class Runner_Mobile_Swipe : MonoBehaviour {
 	private Vector2 		touchEnd;
 	private Vector2 		touchMove;
 	public Vector2 			touchLimit = new Vector2(120, 80);
-	public float 			Gravity = 3f;
-	public float 			JumpSpeed = 1.0f;
+	public float 			Gravity = 180f;
+	public float 			JumpSpeed = 60f;
 	public float			Speed = 17f;
 	public float			LaneSpeed = 0.2f;
 	public float			LaneWidth = 5f;
@@ -256,9 +256,9 @@ public class Runner_Mobile_Swipe : MonoBehaviour {
 				// JUMPING
 				if(Fall == true)
 				{
-					// FallSpeed is added to y directly each frame, not scaled by deltaTime.
+					// FallSpeed is in units per second, so a jump is as high at any frame rate.
 					FallSpeed		-= Time.deltaTime * Gravity;
-					NewPos.y		+= FallSpeed;
+					NewPos.y		+= Time.deltaTime * FallSpeed;
 				}
 
 				// MOVING FORWARDS

@@ -167,8 +167,13 @@ public class JobTests {
 		Assert.InRange(top, 9, 10);
 		Wait(1f);
 		Assert.Equal(0, player.transform.position.y);
-		Press("up");
-		Assert.True(player.transform.position.y > 0);
+		// As high at 30 frames a second.
+		top = 0;
+		for (int i = 0; i < 30; i++) {
+			Engine.Frame(2 * Step, i == 0 ? new[] { "up" } : null);
+			top = Math.Max(top, player.transform.position.y);
+		}
+		Assert.InRange(top, 8.5f, 10);
 	}
 
 	[Fact]
