@@ -14,7 +14,7 @@ public class scenesswitch : MonoBehaviour {
 	}
 	void PlayGame ()
 	{
-		if (GUI.Button(new Rect(Screen.width/2-120,Screen.height/2+-160,300,170),"",PlayGameButton))
+		if (GUI.Button(new Rect(Screen.width/2-120,Screen.height/2-160,300,170),"",PlayGameButton))
 
 			{
 			Application.LoadLevel ("Level1");
